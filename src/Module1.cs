@@ -23,92 +23,87 @@ internal partial class Module1 {
   [System.Runtime.CompilerServices.FixedAddressValueType()]
   internal static  c.bp currentDomainHandle;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
-  internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+  internal static unsafe System.IntPtr* __onexitbegin_app_domain;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
-  internal static unsafe delegate*<void>* __onexitend_app_domain;
+  internal static unsafe System.IntPtr* __onexitend_app_domain;
   /// <summary>
   /// With ThisCall, p0 is passed as the object pointer and the remaining parameters follow.
   /// </summary>
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.o *mz(std.o *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.o *mz(std.o *p0, std.o *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void na(std.o *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.o *nb(std.o *p0, System.SByte *p1);
-  
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe System.SByte *nc(std.o *p0);
   
   /// <summary>
   /// The ANSI entry points take and return text as sbyte pointers. The caller owns each buffer and
   /// its size.
   /// </summary>
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("shell32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 SHGetFolderPathA(HWND__ *p0, System.Int32 p1, void *p2, System.UInt32 p3, System.SByte *p4);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("libc", EntryPoint="free", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void delete(void *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 CreateDirectoryA(System.SByte *p0, _SECURITY_ATTRIBUTES *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void nd(void *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.UInt32 GetWindowsDirectoryA(System.SByte *p0, System.UInt32 p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 _access(System.SByte *p0, System.Int32 p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.exception *ne(std.exception *p0, std.exception *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void nf(std.exception *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.o *mz(std.o *p0, System.SByte *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.o *ng(std.o *p0, System.SByte *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("libc", EntryPoint="malloc", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void *@new(System.UInt32 p0);
@@ -187,30 +182,25 @@ internal partial class Module1 {
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.SByte *nv(TiXmlDocument *p0, System.SByte *p1, TiXmlParsingData *p2, TiXmlEncoding p3);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 atoi(System.SByte *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void _CxxThrowException(void *p0, _s__ThrowInfo *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.exception *ne(std.exception *p0, System.SByte **p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.exception *ne(std.exception *p0);
-  
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe System.Char *nx(std.p *p0);
   
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
@@ -228,55 +218,51 @@ internal partial class Module1 {
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void UIHideCandWindow();
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.p *oc(std.p *p0, System.Char *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void od(std.p *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("user32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 GetWindowRect(HWND__ *p0, tagRECT *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("gdi32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void *SelectObject(HDC__ *p0, void *p1);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("user32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 SystemParametersInfoW(System.UInt32 p0, System.UInt32 p1, void *p2, System.UInt32 p3);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("user32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 IsWindow(HWND__ *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void free(void *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Char *wcsdup(System.Char *p0);
   
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe AVLoader *oe(AVLoader *p0);
-  
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void *_getFiberPtrId();
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  void _amsg_exit(System.Int32 p0);
@@ -286,47 +272,32 @@ internal partial class Module1 {
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  void __security_init_cookie();
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+  [System.Runtime.InteropServices.DllImportAttribute("kernel32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  void Sleep(System.UInt32 p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  void of(System.String p0, System.Exception p1);
-  
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcm80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  void of(System.String p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcm80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  void og();
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  void oh(System.Exception p0, System.Exception p1);
-  
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  void oi(System.EventHandler p0);
-  
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  void _cexit();
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe System.Int32 __FrameUnwindFilter(_EXCEPTION_POINTERS *p0);
   
-  [System.Runtime.InteropServices.DllImportAttribute("", EntryPoint="", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+  [System.Runtime.InteropServices.DllImportAttribute("msvcr80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  void terminate();
@@ -984,7 +955,7 @@ internal partial class Module1 {
     int result = 0;
     if (EnsureInitialized()) {
       System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-      iy = (delegate*<void>*)block.ToPointer();
+      iy = (System.IntPtr*)block.ToPointer();
       ix = iy;
       iw = 32u;
       result = 1;
@@ -1001,7 +972,7 @@ internal partial class Module1 {
   internal static unsafe int _initatexit_app_domain() {
     if (EnsureInitialized()) {
       System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-      __onexitbegin_app_domain = (delegate*<void>*)block.ToPointer();
+      __onexitbegin_app_domain = (System.IntPtr*)block.ToPointer();
       __onexitend_app_domain = __onexitbegin_app_domain;
       __exit_list_size_app_domain = 32u;
     }
