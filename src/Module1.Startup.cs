@@ -1,0 +1,202 @@
+/// <summary>
+/// What the startup and unload code of Module1.cs calls: the module's constructor, the steps of its
+/// start, and the process and domain exit lists.
+/// </summary>
+internal partial class Module1 {
+  /// <summary>
+  /// The domains that have started the module.
+  /// </summary>
+  internal static System.Int32 il;
+  /// <summary>
+  /// ii: the per-process step has run. ik: the native step has run. ip: the native step ran from the
+  /// module's start, so _cexit is owed at the last unload.
+  /// </summary>
+  internal static System.Boolean ii;
+  internal static System.Boolean ik;
+  internal static System.Boolean ip;
+  /// <summary>
+  /// The process exit list: its first slot, the slot after its last entry, and its size (see
+  /// AppendExit).
+  /// </summary>
+  internal static unsafe System.IntPtr* iy;
+  internal static unsafe System.IntPtr* ix;
+  internal static System.UInt32 iw;
+  internal static __enative_startup_state __native_startup_state;
+  internal static System.UInt32 __native_dllmain_reason = uint.MaxValue;
+  internal static System.UInt32 __native_vcclrit_reason = uint.MaxValue;
+  /// <summary>
+  /// The lock of both exit lists. mm creates it.
+  /// </summary>
+  internal static object exitListLock;
+
+  /// <summary>
+  /// The module starts on its first use, whoever the caller is.
+  /// </summary>
+  static unsafe Module1() {
+    c.LanguageSupport languageSupport;
+    ConstructLanguageSupport(&languageSupport);
+    try {
+      Initialize(&languageSupport);
+    } finally {
+      DestroyLanguageSupport(&languageSupport);
+    }
+  }
+
+  /// <summary>
+  /// This module has per-process work: the process exit list and what RegisterModuleExit puts on it.
+  /// </summary>
+  [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+  internal static bool lh() {
+    return true;
+  }
+
+  /// <summary>
+  /// This module has no native initializers.
+  /// </summary>
+  [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+  internal static bool li() {
+    return false;
+  }
+
+  /// <summary>
+  /// The steps of Initialize. Each step sets the message that a failure in it reports before it does
+  /// any work.
+  /// </summary>
+  internal static unsafe void ly(c.LanguageSupport *languageSupport) {
+    ResetDomainInitialized();
+    ResetDomainUninitialized();
+    ResetIsDefaultDomain();
+    ResetInitializedPerProcess();
+    ResetInitializedNative();
+    ResetInitializedPerAppDomain();
+    ResetInitializedVtables();
+    isDefaultDomain = System.AppDomain.CurrentDomain.IsDefaultAppDomain();
+    SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during vtable initialization.\n");
+    initializedVtables = c.Progress.State.Started;
+    // This module has no vtables to fix up.
+    initializedVtables = c.Progress.State.Initialized;
+    if (NeedsInitialization()) {
+      InitializeDefaultAppDomain(languageSupport);
+    }
+    if (li()) {
+      SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during native initialization.\n");
+      initializedNative = c.Progress.State.Started;
+      __native_startup_state = __enative_startup_state.__initialized;
+      ik = true;
+      ip = true;
+      initializedNative = c.Progress.State.Initialized;
+    }
+    if (lh() && !ii) {
+      SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during process initialization.\n");
+      initializedPerProcess = c.Progress.State.Started;
+      _initatexit_m();
+      RegisterModuleExit();
+      ii = true;
+      initializedPerProcess = c.Progress.State.Initialized;
+    }
+    SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during appdomain initialization.\n");
+    initializedPerAppDomain = c.Progress.State.Started;
+    _initatexit_app_domain();
+    RegisterAppDomainExit();
+    fixed (c.bp *root = &currentDomainHandle) {
+      System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int *)CreateHandle((bl *)root)));
+      handle.Target = System.AppDomain.CurrentDomain;
+    }
+    initializedPerAppDomain = c.Progress.State.Initialized;
+    domainInitialized = 1;
+    InitializeUninitializer(languageSupport);
+  }
+
+  /// <summary>
+  /// This process has one domain, the default one, so there is no separate work to do there.
+  /// </summary>
+  internal static unsafe void lk() {
+    DoNothing(null);
+  }
+
+  internal static unsafe void mb() {
+    UninitializeDefaultDomain(null);
+  }
+
+  [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+  internal static bool mn() {
+    return exitListLock != null;
+  }
+
+  internal static void mm() {
+    System.Threading.Interlocked.CompareExchange(ref exitListLock, new object(), null);
+  }
+
+  internal static unsafe void _atexit_m(delegate*<void> function) {
+    AppendExit(ref iy, ref ix, ref iw, function);
+  }
+
+  internal static unsafe void _atexit_m_appdomain(delegate*<void> function) {
+    AppendExit(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain, function);
+  }
+
+  /// <summary>
+  /// A list's block holds size * 4 bytes, as _initatexit_m lays it out; a slot takes a pointer's
+  /// size, so a 64-bit process fits half as many entries. A full block doubles.
+  /// </summary>
+  internal static unsafe void AppendExit(ref System.IntPtr *begin, ref System.IntPtr *end, ref System.UInt32 size, delegate*<void> function) {
+    lock (exitListLock) {
+      long used = (byte *)end - (byte *)begin;
+      if (used + sizeof(System.IntPtr) > size * 4L) {
+        size *= 2u;
+        begin = (System.IntPtr *)System.Runtime.InteropServices.Marshal.ReAllocHGlobal((System.IntPtr)begin, (System.IntPtr)(size * 4L)).ToPointer();
+        end = (System.IntPtr *)((byte *)begin + used);
+      }
+      *end++ = (System.IntPtr)(void *)function;
+    }
+  }
+
+  internal static unsafe void _exit_callback() {
+    RunExits(ref iy, ref ix, ref iw);
+  }
+
+  internal static unsafe void _app_exit_callback() {
+    RunExits(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain);
+  }
+
+  /// <summary>
+  /// The list leaves its fields before anything runs, so a second call finds it empty. Its functions
+  /// run newest first, and its block is freed even when one of them throws.
+  /// </summary>
+  internal static unsafe void RunExits(ref System.IntPtr *begin, ref System.IntPtr *end, ref System.UInt32 size) {
+    System.IntPtr *first, last;
+    lock (exitListLock) {
+      first = begin;
+      last = end;
+      begin = null;
+      end = null;
+      size = 0u;
+    }
+    try {
+      while (last > first) {
+        ((delegate*<void>)(void *)*--last)();
+      }
+    } finally {
+      System.Runtime.InteropServices.Marshal.FreeHGlobal((System.IntPtr)first);
+    }
+  }
+
+  /// <summary>
+  /// The process exit function: frees the loader and the dictionary.
+  /// </summary>
+  internal static unsafe void lc() {
+    delete(ja);
+    ja = null;
+    delete(ef);
+    ef = null;
+  }
+
+  /// <summary>
+  /// The domain exit function: frees the handle to this domain, so ToHandle on it gives null again.
+  /// </summary>
+  internal static unsafe void mp() {
+    fixed (c.bp *root = &currentDomainHandle) {
+      FreeHandle((bl *)root);
+    }
+  }
+}
