@@ -654,6 +654,7 @@ internal partial class Module1 {
   }
 
   internal static void UIMoveNotifyWindow(int X, int Y) {
+    _MoveNotifyPage(X, Y);
   }
 
   internal static unsafe AVLoader *GetLoaderInstance() {
@@ -680,7 +681,7 @@ internal partial class Module1 {
   /// </summary>
   internal static void CSharpWidgetDemo() {
     try {
-      System.Reflection.Assembly library = System.Reflection.Assembly.LoadFile("C:\\WINDOWS\\OpenVanilla\\CSharpFormLibrary.dll");
+      System.Reflection.Assembly library = CandFormAssembly.Instance();
       System.Windows.Forms.Form demoForm = (System.Windows.Forms.Form)library.CreateInstance("CSharpFormLibrary.DemoForm", true);
       demoForm.ShowDialog();
     } catch (System.Exception ex) {
