@@ -1,0 +1,95 @@
+[Xunit.Collection("module")]
+public unsafe class ModuleStartTests {
+  private static int exits;
+
+  private static void CountExit() {
+    exits++;
+  }
+
+  private static void ThrowingExit() {
+    throw new System.InvalidOperationException("cleanup");
+  }
+
+  [Xunit.Fact]
+  public void StartsOnFirstUseAndUnloadsOnce() {
+    Xunit.Assert.Equal(1, Module1.domainInitialized);
+    Xunit.Assert.Equal(1, Module1.il);
+    Xunit.Assert.True(Module1.ii);
+    Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedVtables);
+    Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedPerProcess);
+    Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedPerAppDomain);
+    Xunit.Assert.Equal(1L, Module1.ix - Module1.iy);
+    Xunit.Assert.Equal(1L, Module1.__onexitend_app_domain - Module1.__onexitbegin_app_domain);
+    fixed (c.bp *root = &Module1.currentDomainHandle) {
+      Xunit.Assert.Same(System.AppDomain.CurrentDomain, ((System.Runtime.InteropServices.GCHandle)Module1.ToHandle(root)).Target);
+      Module1.GetLoaderInstance();
+      exits = 0;
+      Module1._atexit_m(&CountExit);
+      Module1._atexit_m_appdomain(&CountExit);
+      Module1.DomainUnload(null, System.EventArgs.Empty);
+      Xunit.Assert.Equal(2, exits);
+      Xunit.Assert.Null(Module1.ToHandle(root));
+    }
+    Xunit.Assert.True(Module1.ja == null && Module1.ef == null);
+    Xunit.Assert.Equal(0, Module1.il);
+    Xunit.Assert.False(Module1.ii);
+    Module1.DomainUnload(null, System.EventArgs.Empty);
+    Xunit.Assert.Equal(2, exits);
+  }
+
+  [Xunit.Fact]
+  public void FailedStartIsUndoneAndReported() {
+    System.IntPtr *begin = Module1.__onexitbegin_app_domain;
+    System.IntPtr *end = Module1.__onexitend_app_domain;
+    uint size = Module1.__exit_list_size_app_domain;
+    c.LanguageSupport languageSupport;
+    Module1.ConstructLanguageSupport(&languageSupport);
+    try {
+      int domains = Module1.il;
+      System.Exception original = new System.Exception("start");
+      exits = 0;
+      System.Threading.Interlocked.Increment(ref Module1.il);
+      Module1._initatexit_app_domain();
+      Module1._atexit_m_appdomain(&CountExit);
+      Module1.CleanupOnFailure(&languageSupport, original);
+      Xunit.Assert.Equal(domains, Module1.il);
+      Xunit.Assert.Equal(1, exits);
+
+      System.Threading.Interlocked.Increment(ref Module1.il);
+      Module1._initatexit_app_domain();
+      Module1._atexit_m_appdomain(&ThrowingExit);
+      ModuleLoadException thrown = null;
+      try {
+        Module1.CleanupOnFailure(&languageSupport, original);
+      } catch (ModuleLoadException ex) {
+        thrown = ex;
+      }
+      Xunit.Assert.Same(original, thrown.InnerException);
+      Xunit.Assert.Equal("cleanup", thrown.NestedException.Message);
+      Xunit.Assert.Equal(domains, Module1.il);
+
+      Module1.SetHandleMessage((bl *)&languageSupport, "first step");
+      Module1.SetHandleMessage((bl *)&languageSupport, "last step");
+      try {
+        Module1.of(Module1.GetHandleMessage((bl *)&languageSupport), original);
+      } catch (ModuleLoadException ex) {
+        thrown = ex;
+      }
+      Xunit.Assert.Equal("last step", thrown.Message);
+      Xunit.Assert.Same(original, thrown.InnerException);
+    } finally {
+      Module1.DestroyLanguageSupport(&languageSupport);
+      Module1.__onexitbegin_app_domain = begin;
+      Module1.__onexitend_app_domain = end;
+      Module1.__exit_list_size_app_domain = size;
+    }
+  }
+
+  [Xunit.Fact]
+  public void ResolvesThisModulesTokensAndIsSafeWithReasonsUnset() {
+    int token = typeof(Module1).GetMethod("lh", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).MetadataToken;
+    delegate*<void*> entry = Module1.ResolveFunctionPointer((delegate*<void*>)(void *)token);
+    Xunit.Assert.True(((delegate*<bool>)entry)());
+    Xunit.Assert.True(Module1.IsSafeForManagedCode());
+  }
+}
