@@ -99,7 +99,8 @@ internal partial class Module1 {
     _initatexit_app_domain();
     RegisterAppDomainExit();
     fixed (c.bp *root = &currentDomainHandle) {
-      System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int *)CreateHandle((bl *)root)));
+      CreateHandle((bl *)root);
+      System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ToHandle(root);
       handle.Target = System.AppDomain.CurrentDomain;
     }
     initializedPerAppDomain = c.Progress.State.Initialized;
@@ -137,13 +138,14 @@ internal partial class Module1 {
 
   /// <summary>
   /// A list's block holds size * 4 bytes, as _initatexit_m lays it out; a slot takes a pointer's
-  /// size, so a 64-bit process fits half as many entries. A full block doubles.
+  /// size, so a 64-bit process fits half as many entries. A full block doubles; one that a run of
+  /// the list emptied starts again at 32.
   /// </summary>
   internal static unsafe void AppendExit(ref System.IntPtr *begin, ref System.IntPtr *end, ref System.UInt32 size, delegate*<void> function) {
     lock (exitListLock) {
       long used = (byte *)end - (byte *)begin;
       if (used + sizeof(System.IntPtr) > size * 4L) {
-        size *= 2u;
+        size = System.Math.Max(size * 2u, 32u);
         begin = (System.IntPtr *)System.Runtime.InteropServices.Marshal.ReAllocHGlobal((System.IntPtr)begin, (System.IntPtr)(size * 4L)).ToPointer();
         end = (System.IntPtr *)((byte *)begin + used);
       }
