@@ -15,7 +15,11 @@ internal class FormAssembly {
 
   internal static unsafe System.Reflection.Assembly Library() {
     if (library == null) {
-      library = System.Reflection.Assembly.LoadFile(new string(Module1.GetBaseDir(Module1.NewConfig())) + "CSharpFormLibrary.dll");
+      AVConfig *config = Module1.NewConfig();
+      string baseDir = new string(Module1.GetBaseDir(config));
+      Module1.ob(config);
+      Module1.delete(config);
+      library = System.Reflection.Assembly.LoadFile(baseDir + "CSharpFormLibrary.dll");
     }
     return library;
   }

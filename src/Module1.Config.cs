@@ -27,6 +27,15 @@ internal partial class Module1 {
   }
 
   /// <summary>
+  /// The config's destructor: destroys its three strings.
+  /// </summary>
+  internal static unsafe void ob(AVConfig *config) {
+    na((std.o *)config);
+    na((std.o *)((byte *)config + 28));
+    na((std.o *)((byte *)config + 56));
+  }
+
+  /// <summary>
   /// Makes a config as _SetUserDir does: the memory is freed when the constructor throws.
   /// </summary>
   internal static unsafe AVConfig *NewConfig() {

@@ -42,11 +42,6 @@ internal partial class Module1 {
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe void na(std.o *p0);
-  
-  [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe std.o *nb(std.o *p0, System.SByte *p1);
   
   /// <summary>
@@ -205,10 +200,6 @@ internal partial class Module1 {
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
   public static extern  unsafe void UICreateCandWindow(HWND__ *p0);
-  
-  [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-  [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe void ob(AVConfig *p0);
   
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
@@ -649,6 +640,9 @@ internal partial class Module1 {
     StatusFormAssembly.argCollection.Add(new string(baseDir));
     StatusFormAssembly.argCollection.Add(new string(userDir));
     StatusFormAssembly.argCollection.Add(new string(moduleDir));
+    // The arguments hold copies of the folders, so the config is destroyed and freed here.
+    ob(config);
+    delete(config);
     object[] args = StatusFormAssembly.argCollection.ToArray();
     StatusFormAssembly.StatusSetDir().Invoke(StatusFormAssembly.StatusForm(), args);
   }

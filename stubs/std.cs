@@ -1,7 +1,7 @@
 // Stand-in for the C++ standard library's strings and exceptions (std::string, std::wstring,
 // std::exception, std::logic_error) that the native module links in. A string keeps the address of
 // a zero-terminated copy of its text, in unmanaged memory, in its first bytes; nc and nx (c_str)
-// return that address.
+// return that address, and na (std::string's destructor) frees that copy.
 namespace std {
   [System.Runtime.CompilerServices.NativeCppClass]
   [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 28)]
@@ -36,6 +36,10 @@ namespace std {
 }
 
 internal partial class Module1 {
+  internal static unsafe void na(std.o *p0) {
+    System.Runtime.InteropServices.Marshal.FreeHGlobal(*(System.IntPtr *)p0);
+  }
+
   internal static unsafe System.SByte *nc(std.o *p0) {
     return *(System.SByte **)p0;
   }
