@@ -753,9 +753,9 @@ internal partial class Module1 {
   [System.Diagnostics.DebuggerStepThrough()]
   internal static unsafe void InitializeUninitializer(c.LanguageSupport *languageSupport) {
     // The message is set before the handler is registered. DomainUnload is the handler passed to
-    // oi.
+    // RegisterModuleUninitializer.
     SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
-    oi(new System.EventHandler(DomainUnload));
+    RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
   }
 
   /// <summary>
@@ -808,7 +808,7 @@ internal partial class Module1 {
   /// <summary>
   /// Undoes the count taken in Initialize after a failed start, mirroring the unload path above. An
   /// exception thrown during this cleanup does not replace the first failure: both are handed to
-  /// oh, original first.
+  /// ThrowNestedModuleLoadException, original first.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -820,17 +820,17 @@ internal partial class Module1 {
         mb();
       }
     } catch (System.Exception ex) {
-      oh(innerException, ex);
+      ThrowNestedModuleLoadException(innerException, ex);
     } catch {
-      oh(innerException, null);
+      ThrowNestedModuleLoadException(innerException, null);
     }
   }
 
   /// <summary>
   /// Runs one step of module startup and keeps the count in il in step with it. If any step throws,
-  /// the count is undone, and the message and exception are handed on to of. The message handed on
-  /// is the last one set through SetHandleMessage, so each step sets its message before it does any
-  /// work.
+  /// the count is undone, and the message and exception are handed on to ThrowModuleLoadException.
+  /// The message handed on is the last one set through SetHandleMessage, so each step sets its
+  /// message before it does any work.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -857,12 +857,12 @@ internal partial class Module1 {
       }
       // The message is read after CleanupOnFailure has run, so it is whatever text the holder held
       // when the step failed. Cleanup does not set a message of its own.
-      of(GetHandleMessage((bl *)languageSupport), ex);
+      ThrowModuleLoadException(GetHandleMessage((bl *)languageSupport), ex);
     } catch {
       if (counted) {
         CleanupOnFailure(languageSupport, null);
       }
-      of(GetHandleMessage((bl *)languageSupport), (System.Exception)null);
+      ThrowModuleLoadException(GetHandleMessage((bl *)languageSupport), null);
     }
   }
 

@@ -12,22 +12,22 @@ internal class ModuleLoadException : System.Exception {
 }
 
 internal partial class Module1 {
-  internal static void of(System.String p0, System.Exception p1) {
-    throw new ModuleLoadException(p0, p1, null);
+  internal static void ThrowModuleLoadException(System.String message, System.Exception innerException) {
+    throw new ModuleLoadException(message, innerException, null);
   }
 
   /// <summary>
   /// The first failure stays the inner exception; the one the cleanup threw is kept beside it.
   /// </summary>
-  internal static void oh(System.Exception p0, System.Exception p1) {
-    throw new ModuleLoadException("The C++ module failed to load, and the cleanup after the failure failed too.\n", p0, p1);
+  internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException) {
+    throw new ModuleLoadException("The C++ module failed to load, and the cleanup after the failure failed too.\n", innerException, nestedException);
   }
 
   /// <summary>
   /// A process with one domain never raises DomainUnload for it, so ProcessExit is the unload there.
   /// </summary>
-  internal static void oi(System.EventHandler p0) {
-    System.AppDomain.CurrentDomain.DomainUnload += p0;
-    System.AppDomain.CurrentDomain.ProcessExit += p0;
+  internal static void RegisterModuleUninitializer(System.EventHandler handler) {
+    System.AppDomain.CurrentDomain.DomainUnload += handler;
+    System.AppDomain.CurrentDomain.ProcessExit += handler;
   }
 }

@@ -71,7 +71,7 @@ public unsafe class ModuleStartTests {
       Module1.SetHandleMessage((bl *)&languageSupport, "first step");
       Module1.SetHandleMessage((bl *)&languageSupport, "last step");
       try {
-        Module1.of(Module1.GetHandleMessage((bl *)&languageSupport), original);
+        Module1.ThrowModuleLoadException(Module1.GetHandleMessage((bl *)&languageSupport), original);
       } catch (ModuleLoadException ex) {
         thrown = ex;
       }
