@@ -15,7 +15,7 @@ internal static class ImeHost {
     int caret = int.Parse(args[1]);
     string[] modules = args[4].Split(',');
     int seconds = args.Length > 5 ? int.Parse(args[5]) : 5;
-    std.p text;
+    std.wstring text;
 
     // The loader makes the config, which it keeps first, and the dictionary.
     AVLoader *loader = Module1.GetLoaderInstance();
@@ -23,9 +23,9 @@ internal static class ImeHost {
 
     Module1._ClearStatusMenuModString();
     foreach (string module in modules) {
-      Module1._SetStatusMenuModString(std.p.Assign(&text, module));
+      Module1._SetStatusMenuModString(std.wstring.Assign(&text, module));
     }
-    Module1._SetStatusModString(std.p.Assign(&text, modules[0]));
+    Module1._SetStatusModString(std.wstring.Assign(&text, modules[0]));
     Module1._SetStatusChiEng(true);
     Module1._SetStatusSimpifiedOrTraditional(true);
     Module1._SetUserDir();
@@ -33,7 +33,7 @@ internal static class ImeHost {
     Module1._ShowStatusPage();
 
     Module1._ClearCompPage();
-    Module1._SetCompString(std.p.Assign(&text, args[0]));
+    Module1._SetCompString(std.wstring.Assign(&text, args[0]));
     Module1._SetCompMarkFrom(0);
     Module1._SetCompMarkTo(caret);
     Module1._SetCompCaretPosX(caret);
@@ -43,11 +43,11 @@ internal static class ImeHost {
     int height = Module1._GetHeight();
 
     Module1._ClearCandPage();
-    Module1._SetCandString(std.p.Assign(&text, args[2]));
+    Module1._SetCandString(std.wstring.Assign(&text, args[2]));
     Module1._MoveCandPage(100 + caretX, 100 + height);
     Module1._ShowCandPage();
 
-    Module1._SetNotifyString(std.p.Assign(&text, args[3]));
+    Module1._SetNotifyString(std.wstring.Assign(&text, args[3]));
     Module1.UIMoveNotifyWindow(400, 100);
     Module1._ShowNotifyPage();
 

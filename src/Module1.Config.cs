@@ -20,9 +20,9 @@ internal partial class Module1 {
     string baseDir = System.Environment.GetEnvironmentVariable("WINDIR") + separator + ProgramFolder + separator;
     string userDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + separator + ProgramFolder + separator;
     System.IO.Directory.CreateDirectory(userDir);
-    std.o.Assign((std.o *)config, baseDir);
-    std.o.Assign((std.o *)((byte *)config + 28), baseDir + "Modules" + separator);
-    std.o.Assign((std.o *)((byte *)config + 56), userDir);
+    std.@string.Assign((std.@string *)config, baseDir);
+    std.@string.Assign((std.@string *)((byte *)config + 28), baseDir + "Modules" + separator);
+    std.@string.Assign((std.@string *)((byte *)config + 56), userDir);
     return config;
   }
 
@@ -30,9 +30,9 @@ internal partial class Module1 {
   /// The config's destructor: destroys its three strings.
   /// </summary>
   internal static unsafe void ob(AVConfig *config) {
-    na((std.o *)config);
-    na((std.o *)((byte *)config + 28));
-    na((std.o *)((byte *)config + 56));
+    DestroyString((std.@string *)config);
+    DestroyString((std.@string *)((byte *)config + 28));
+    DestroyString((std.@string *)((byte *)config + 56));
   }
 
   /// <summary>
@@ -53,7 +53,7 @@ internal partial class Module1 {
   /// SetDictionaryFlag cleared.
   /// </summary>
   internal static unsafe AVDictionary *kk(AVDictionary *dictionary, System.SByte *path) {
-    std.o.Assign((std.o *)dictionary, new string(path));
+    std.@string.Assign((std.@string *)dictionary, new string(path));
     SetDictionaryFlag(dictionary, false);
     return dictionary;
   }

@@ -32,17 +32,17 @@ internal partial class Module1 {
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe std.o *mz(std.o *p0);
+  public static extern  unsafe std.@string *mz(std.@string *p0);
   
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe std.o *mz(std.o *p0, std.o *p1);
+  public static extern  unsafe std.@string *mz(std.@string *p0, std.@string *p1);
   
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe std.o *nb(std.o *p0, System.SByte *p1);
+  public static extern  unsafe std.@string *nb(std.@string *p0, System.SByte *p1);
   
   /// <summary>
   /// The ANSI entry points take and return text as sbyte pointers. The caller owns each buffer and
@@ -91,12 +91,12 @@ internal partial class Module1 {
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe std.o *mz(std.o *p0, System.SByte *p1);
+  public static extern  unsafe std.@string *mz(std.@string *p0, System.SByte *p1);
   
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe std.o *ng(std.o *p0, System.SByte *p1);
+  public static extern  unsafe std.@string *ng(std.@string *p0, System.SByte *p1);
   
   [System.Runtime.InteropServices.DllImportAttribute("libc", EntryPoint="malloc", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -212,12 +212,12 @@ internal partial class Module1 {
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe std.p *oc(std.p *p0, System.Char *p1);
+  public static extern  unsafe std.wstring *oc(std.wstring *p0, System.Char *p1);
   
   [System.Runtime.InteropServices.DllImportAttribute("msvcp80.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
   [System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-  public static extern  unsafe void od(std.p *p0);
+  public static extern  unsafe void od(std.wstring *p0);
   
   [System.Runtime.InteropServices.DllImportAttribute("user32.dll", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
   [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -297,7 +297,7 @@ internal partial class Module1 {
   /// The message field sits 12 bytes into the error object.
   /// </summary>
   internal static unsafe System.SByte *GetLogicErrorMessage(std.logic_error *error) {
-    return nc((std.o *)((byte *)error + 12));
+    return c_str((std.@string *)((byte *)error + 12));
   }
 
   /// <summary>
@@ -305,15 +305,15 @@ internal partial class Module1 {
   /// user at 56.
   /// </summary>
   internal static unsafe System.SByte *GetBaseDir(AVConfig *config) {
-    return nc((std.o *)config);
+    return c_str((std.@string *)config);
   }
 
   internal static unsafe System.SByte *GetModuleDir(AVConfig *config) {
-    return nc((std.o *)((byte *)config + 28));
+    return c_str((std.@string *)((byte *)config + 28));
   }
 
   internal static unsafe System.SByte *GetUserDir(AVConfig *config) {
-    return nc((std.o *)((byte *)config + 56));
+    return c_str((std.@string *)((byte *)config + 56));
   }
 
   internal static unsafe TiXmlDocument *NodeToDocument(TiXmlNode *node) {
@@ -426,13 +426,13 @@ internal partial class Module1 {
     _atexit_m(&lc);
   }
 
-  internal static unsafe void _SetCandString(std.p *candidate) {
+  internal static unsafe void _SetCandString(std.wstring *candidate) {
     // Each form class has one shared argument list. It is cleared first, or values left from the
     // previous call would be passed along too. The order of the Add calls must match the parameter
     // order of the method invoked through reflection.
     CandFormAssembly.argCollection.Clear();
     // The candidate text is copied into a managed string up to its first zero char.
-    CandFormAssembly.argCollection.Add(new string(nx(candidate)));
+    CandFormAssembly.argCollection.Add(new string(c_str(candidate)));
     // MethodBase.Invoke needs an object array, so the list is copied. An exception thrown inside
     // the form comes back wrapped in TargetInvocationException.
     object[] args = CandFormAssembly.argCollection.ToArray();
@@ -470,9 +470,9 @@ internal partial class Module1 {
     CandFormAssembly.ExpandCandi().Invoke(CandFormAssembly.CandidateForm(), null);
   }
 
-  internal static unsafe void _SetCompString(std.p *Comp) {
+  internal static unsafe void _SetCompString(std.wstring *Comp) {
     CompFormAssembly.argCollection.Clear();
-    CompFormAssembly.argCollection.Add(new string(nx(Comp)));
+    CompFormAssembly.argCollection.Add(new string(c_str(Comp)));
     object[] args = CompFormAssembly.argCollection.ToArray();
     CompFormAssembly.CompSetString().Invoke(CompFormAssembly.CompForm(), args);
   }
@@ -529,9 +529,9 @@ internal partial class Module1 {
     return System.Convert.ToInt32(caretPos);
   }
 
-  internal static unsafe void _SetNotifyString(std.p *Notify) {
+  internal static unsafe void _SetNotifyString(std.wstring *Notify) {
     NotifyFormAssembly.argCollection.Clear();
-    NotifyFormAssembly.argCollection.Add(new string(nx(Notify)));
+    NotifyFormAssembly.argCollection.Add(new string(c_str(Notify)));
     object[] args = NotifyFormAssembly.argCollection.ToArray();
     NotifyFormAssembly.NotifySetString().Invoke(NotifyFormAssembly.NotifyForm(), args);
   }
@@ -590,9 +590,9 @@ internal partial class Module1 {
     StatusFormAssembly.StatusSetSimpifiedOrTraditional().Invoke(StatusFormAssembly.StatusForm(), args);
   }
 
-  internal static unsafe void _SetStatusModString(std.p *statusModName) {
+  internal static unsafe void _SetStatusModString(std.wstring *statusModName) {
     StatusFormAssembly.argCollection.Clear();
-    StatusFormAssembly.argCollection.Add(new string(nx(statusModName)));
+    StatusFormAssembly.argCollection.Add(new string(c_str(statusModName)));
     object[] args = StatusFormAssembly.argCollection.ToArray();
     StatusFormAssembly.StatusSetModString().Invoke(StatusFormAssembly.StatusForm(), args);
   }
@@ -601,9 +601,9 @@ internal partial class Module1 {
     StatusFormAssembly.StatusClearMenuModString().Invoke(StatusFormAssembly.StatusForm(), null);
   }
 
-  internal static unsafe void _SetStatusMenuModString(std.p *statusModName) {
+  internal static unsafe void _SetStatusMenuModString(std.wstring *statusModName) {
     StatusFormAssembly.argCollection.Clear();
-    StatusFormAssembly.argCollection.Add(new string(nx(statusModName)));
+    StatusFormAssembly.argCollection.Add(new string(c_str(statusModName)));
     object[] args = StatusFormAssembly.argCollection.ToArray();
     StatusFormAssembly.StatusSetMenuModString().Invoke(StatusFormAssembly.StatusForm(), args);
   }

@@ -21,13 +21,13 @@ public unsafe class ConfigTests {
 
     AVDictionary *dictionary = ((AVDictionary **)loader)[1];
     Xunit.Assert.True(dictionary == Module1.GetDictionaryInstance((sbyte *)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("/elsewhere/")));
-    Xunit.Assert.Equal(userDir, new string(Module1.nc((std.o *)dictionary)));
+    Xunit.Assert.Equal(userDir, new string(Module1.c_str((std.@string *)dictionary)));
   }
 
   [Xunit.Fact]
   public void LogicErrorGivesItsMessage() {
     std.logic_error error;
-    std.o.Assign((std.o *)((byte *)&error + 12), "no such module");
+    std.@string.Assign((std.@string *)((byte *)&error + 12), "no such module");
     Xunit.Assert.Equal("no such module", new string(Module1.GetLogicErrorMessage(&error)));
   }
 }

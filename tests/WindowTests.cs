@@ -8,9 +8,9 @@ public unsafe class WindowTests {
 
   [Xunit.Fact]
   public void CandidateWindow() {
-    std.p text;
+    std.wstring text;
     Module1._ClearCandPage();
-    Module1._SetCandString(std.p.Assign(&text, "你 妳 擬 尼"));
+    Module1._SetCandString(std.wstring.Assign(&text, "你 妳 擬 尼"));
     System.Windows.Forms.Form form = (System.Windows.Forms.Form)CandFormAssembly.CandidateForm();
     System.Windows.Forms.ListBox list = (System.Windows.Forms.ListBox)form.Controls[0];
     Xunit.Assert.Equal(new object[] { "你", "妳", "擬", "尼" }, System.Linq.Enumerable.Cast<object>(list.Items));
@@ -33,9 +33,9 @@ public unsafe class WindowTests {
 
   [Xunit.Fact]
   public void CompositionWindow() {
-    std.p text;
+    std.wstring text;
     Module1._ClearCompPage();
-    Module1._SetCompString(std.p.Assign(&text, "你好嗎"));
+    Module1._SetCompString(std.wstring.Assign(&text, "你好嗎"));
     Module1._SetCompCaretPosX(1);
     int first = Module1._GetCaretPosX();
     Module1._SetCompCaretPosX(2);
@@ -65,8 +65,8 @@ public unsafe class WindowTests {
 
   [Xunit.Fact]
   public void NotifyWindow() {
-    std.p text;
-    Module1._SetNotifyString(std.p.Assign(&text, "已切換到倉頡"));
+    std.wstring text;
+    Module1._SetNotifyString(std.wstring.Assign(&text, "已切換到倉頡"));
     System.Windows.Forms.Form form = (System.Windows.Forms.Form)NotifyFormAssembly.NotifyForm();
     Xunit.Assert.Equal("已切換到倉頡", form.Controls[0].Text);
     Module1._ShowNotifyPage();
@@ -83,10 +83,10 @@ public unsafe class WindowTests {
 
   [Xunit.Fact]
   public void StatusWindow() {
-    std.p text;
+    std.wstring text;
     Module1._ClearStatusMenuModString();
     foreach (string module in new[] { "倉頡", "注音", "行列" }) {
-      Module1._SetStatusMenuModString(std.p.Assign(&text, module));
+      Module1._SetStatusMenuModString(std.wstring.Assign(&text, module));
     }
     System.Windows.Forms.Form form = (System.Windows.Forms.Form)StatusFormAssembly.StatusForm();
     System.Windows.Forms.Control.ControlCollection labels = form.Controls[0].Controls;
@@ -94,7 +94,7 @@ public unsafe class WindowTests {
     Xunit.Assert.Equal(-1, Module1._GetStatusSelectedModuleIndex());
     menu.Items[1].PerformClick();
     Xunit.Assert.Equal(1, Module1._GetStatusSelectedModuleIndex());
-    Module1._SetStatusModString(std.p.Assign(&text, "注音"));
+    Module1._SetStatusModString(std.wstring.Assign(&text, "注音"));
     Xunit.Assert.Equal("注音", labels[0].Text);
     Module1._SetStatusChiEng(true);
     Module1._SetStatusSimpifiedOrTraditional(true);
