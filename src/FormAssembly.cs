@@ -17,7 +17,7 @@ internal class FormAssembly {
     if (library == null) {
       AVConfig *config = Module1.NewConfig();
       string baseDir = new string(Module1.GetBaseDir(config));
-      Module1.ob(config);
+      Module1.DestroyConfig(config);
       Module1.delete(config);
       library = System.Reflection.Assembly.LoadFile(baseDir + "CSharpFormLibrary.dll");
     }

@@ -3,8 +3,8 @@
 /// GetDictionaryInstance and GetLoaderInstance keep.
 /// </summary>
 internal partial class Module1 {
-  internal static unsafe AVDictionary *ef;
-  internal static unsafe AVLoader *ja;
+  internal static unsafe AVDictionary *dictionaryInstance;
+  internal static unsafe AVLoader *loaderInstance;
   /// <summary>
   /// The folder of the module's files, under the Windows directory and under the user's
   /// application data, as CSharpWidgetDemo's path named it.
@@ -15,7 +15,7 @@ internal partial class Module1 {
   /// The config's constructor. The Windows directory comes from WINDIR, which Windows sets as well.
   /// The user dir is created when it does not exist.
   /// </summary>
-  internal static unsafe AVConfig *jj(AVConfig *config) {
+  internal static unsafe AVConfig *ConstructConfig(AVConfig *config) {
     string separator = System.IO.Path.DirectorySeparatorChar.ToString();
     string baseDir = System.Environment.GetEnvironmentVariable("WINDIR") + separator + ProgramFolder + separator;
     string userDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + separator + ProgramFolder + separator;
@@ -29,7 +29,7 @@ internal partial class Module1 {
   /// <summary>
   /// The config's destructor: destroys its three strings.
   /// </summary>
-  internal static unsafe void ob(AVConfig *config) {
+  internal static unsafe void DestroyConfig(AVConfig *config) {
     DestroyString((std.@string *)config);
     DestroyString((std.@string *)((byte *)config + 28));
     DestroyString((std.@string *)((byte *)config + 56));
@@ -41,7 +41,7 @@ internal partial class Module1 {
   internal static unsafe AVConfig *NewConfig() {
     AVConfig *memory = (AVConfig *)@new(84u);
     try {
-      return memory != null ? jj(memory) : null;
+      return memory != null ? ConstructConfig(memory) : null;
     } catch {
       delete(memory);
       throw;
@@ -52,7 +52,7 @@ internal partial class Module1 {
   /// The dictionary's constructor: its path as a std::string at its start, and the flag of
   /// SetDictionaryFlag cleared.
   /// </summary>
-  internal static unsafe AVDictionary *kk(AVDictionary *dictionary, System.SByte *path) {
+  internal static unsafe AVDictionary *ConstructDictionary(AVDictionary *dictionary, System.SByte *path) {
     std.@string.Assign((std.@string *)dictionary, new string(path));
     SetDictionaryFlag(dictionary, false);
     return dictionary;
@@ -62,7 +62,7 @@ internal partial class Module1 {
   /// The loader's constructor: its own config, then the dictionary of that config's user dir, are
   /// its first two pointers.
   /// </summary>
-  internal static unsafe AVLoader *oe(AVLoader *loader) {
+  internal static unsafe AVLoader *ConstructLoader(AVLoader *loader) {
     AVConfig *config = NewConfig();
     ((void **)loader)[0] = config;
     ((void **)loader)[1] = GetDictionaryInstance(GetUserDir(config));

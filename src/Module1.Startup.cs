@@ -187,10 +187,10 @@ internal partial class Module1 {
   /// The process exit function: frees the loader and the dictionary.
   /// </summary>
   internal static unsafe void lc() {
-    delete(ja);
-    ja = null;
-    delete(ef);
-    ef = null;
+    delete(loaderInstance);
+    loaderInstance = null;
+    delete(dictionaryInstance);
+    dictionaryInstance = null;
   }
 
   /// <summary>

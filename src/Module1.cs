@@ -389,29 +389,29 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Creates the instance once and caches it in ef. The path is used only on the first successful
-  /// creation and is ignored on later calls.
+  /// Creates the instance once and caches it in dictionaryInstance. The path is used only on the
+  /// first successful creation and is ignored on later calls.
   /// </summary>
   internal static unsafe AVDictionary *GetDictionaryInstance(System.SByte *path) {
-    if (ef == null) {
+    if (dictionaryInstance == null) {
       AVDictionary *memory = (AVDictionary *)@new(188u);
       bool constructed = false;
       AVDictionary *dictionary;
       try {
-        // If @new returns null, the instance stays null. ef stays null too, so the next call tries
-        // again.
-        dictionary = memory != null ? kk(memory, path) : null;
+        // If @new returns null, the instance stays null. dictionaryInstance stays null too, so the
+        // next call tries again.
+        dictionary = memory != null ? ConstructDictionary(memory, path) : null;
         constructed = true;
       } finally {
-        // The memory is freed only when construction throws. The exception still propagates and ef
-        // is left unset.
+        // The memory is freed only when construction throws. The exception still propagates and
+        // dictionaryInstance is left unset.
         if (!constructed) {
           delete(memory);
         }
       }
-      ef = dictionary;
+      dictionaryInstance = dictionary;
     }
-    return ef;
+    return dictionaryInstance;
   }
 
   /// <summary>
@@ -622,7 +622,7 @@ internal partial class Module1 {
     bool constructed = false;
     AVConfig *config;
     try {
-      config = memory != null ? jj(memory) : null;
+      config = memory != null ? ConstructConfig(memory) : null;
       constructed = true;
     } finally {
       if (!constructed) {
@@ -641,7 +641,7 @@ internal partial class Module1 {
     StatusFormAssembly.argCollection.Add(new string(userDir));
     StatusFormAssembly.argCollection.Add(new string(moduleDir));
     // The arguments hold copies of the folders, so the config is destroyed and freed here.
-    ob(config);
+    DestroyConfig(config);
     delete(config);
     object[] args = StatusFormAssembly.argCollection.ToArray();
     StatusFormAssembly.StatusSetDir().Invoke(StatusFormAssembly.StatusForm(), args);
@@ -652,21 +652,21 @@ internal partial class Module1 {
   }
 
   internal static unsafe AVLoader *GetLoaderInstance() {
-    if (ja == null) {
+    if (loaderInstance == null) {
       AVLoader *memory = (AVLoader *)@new(80u);
       bool constructed = false;
       AVLoader *loader;
       try {
-        loader = memory != null ? oe(memory) : null;
+        loader = memory != null ? ConstructLoader(memory) : null;
         constructed = true;
       } finally {
         if (!constructed) {
           delete(memory);
         }
       }
-      ja = loader;
+      loaderInstance = loader;
     }
-    return ja;
+    return loaderInstance;
   }
 
   /// <summary>

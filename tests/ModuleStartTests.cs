@@ -30,7 +30,7 @@ public unsafe class ModuleStartTests {
       Xunit.Assert.Equal(2, exits);
       Xunit.Assert.Null(Module1.ToHandle(root));
     }
-    Xunit.Assert.True(Module1.ja == null && Module1.ef == null);
+    Xunit.Assert.True(Module1.loaderInstance == null && Module1.dictionaryInstance == null);
     Xunit.Assert.Equal(0, Module1.il);
     Xunit.Assert.False(Module1.ii);
     Module1.DomainUnload(null, System.EventArgs.Empty);
