@@ -6,26 +6,27 @@ internal partial class Module1 {
   /// <summary>
   /// The domains that have started the module.
   /// </summary>
-  internal static System.Int32 il;
+  internal static System.Int32 domainCount;
   /// <summary>
-  /// ii: the per-process step has run. ik: the native step has run. ip: the native step ran from the
-  /// module's start, so _cexit is owed at the last unload.
+  /// processInitialized: the per-process step has run. nativeInitialized: the native step has run.
+  /// nativeInitializedFromConstructor: the native step ran from the module's start, so _cexit is
+  /// owed at the last unload.
   /// </summary>
-  internal static System.Boolean ii;
-  internal static System.Boolean ik;
-  internal static System.Boolean ip;
+  internal static System.Boolean processInitialized;
+  internal static System.Boolean nativeInitialized;
+  internal static System.Boolean nativeInitializedFromConstructor;
   /// <summary>
   /// The process exit list: its first slot, the slot after its last entry, and its size (see
   /// AppendExit).
   /// </summary>
-  internal static unsafe System.IntPtr* iy;
-  internal static unsafe System.IntPtr* ix;
-  internal static System.UInt32 iw;
+  internal static unsafe System.IntPtr* __onexitbegin_m;
+  internal static unsafe System.IntPtr* __onexitend_m;
+  internal static System.UInt32 __exit_list_size;
   internal static __enative_startup_state __native_startup_state;
   internal static System.UInt32 __native_dllmain_reason = uint.MaxValue;
   internal static System.UInt32 __native_vcclrit_reason = uint.MaxValue;
   /// <summary>
-  /// The lock of both exit lists. mm creates it.
+  /// The lock of both exit lists. CreateExitListLock creates it.
   /// </summary>
   internal static object exitListLock;
 
@@ -46,7 +47,7 @@ internal partial class Module1 {
   /// This module has per-process work: the process exit list and what RegisterModuleExit puts on it.
   /// </summary>
   [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static bool lh() {
+  internal static bool HasPerProcess() {
     return true;
   }
 
@@ -54,7 +55,7 @@ internal partial class Module1 {
   /// This module has no native initializers.
   /// </summary>
   [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static bool li() {
+  internal static bool HasNative() {
     return false;
   }
 
@@ -62,7 +63,7 @@ internal partial class Module1 {
   /// The steps of Initialize. Each step sets the message that a failure in it reports before it does
   /// any work.
   /// </summary>
-  internal static unsafe void ly(c.LanguageSupport *languageSupport) {
+  internal static unsafe void RunStartupSteps(c.LanguageSupport *languageSupport) {
     ResetDomainInitialized();
     ResetDomainUninitialized();
     ResetIsDefaultDomain();
@@ -78,20 +79,20 @@ internal partial class Module1 {
     if (NeedsInitialization()) {
       InitializeDefaultAppDomain(languageSupport);
     }
-    if (li()) {
+    if (HasNative()) {
       SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during native initialization.\n");
       initializedNative = c.Progress.State.Started;
       __native_startup_state = __enative_startup_state.__initialized;
-      ik = true;
-      ip = true;
+      nativeInitialized = true;
+      nativeInitializedFromConstructor = true;
       initializedNative = c.Progress.State.Initialized;
     }
-    if (lh() && !ii) {
+    if (HasPerProcess() && !processInitialized) {
       SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during process initialization.\n");
       initializedPerProcess = c.Progress.State.Started;
       _initatexit_m();
       RegisterModuleExit();
-      ii = true;
+      processInitialized = true;
       initializedPerProcess = c.Progress.State.Initialized;
     }
     SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during appdomain initialization.\n");
@@ -111,25 +112,25 @@ internal partial class Module1 {
   /// <summary>
   /// This process has one domain, the default one, so there is no separate work to do there.
   /// </summary>
-  internal static unsafe void lk() {
+  internal static unsafe void InitializeInDefaultDomain() {
     DoNothing(null);
   }
 
-  internal static unsafe void mb() {
+  internal static unsafe void UninitializeInDefaultDomain() {
     UninitializeDefaultDomain(null);
   }
 
   [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-  internal static bool mn() {
+  internal static bool ExitListLockExists() {
     return exitListLock != null;
   }
 
-  internal static void mm() {
+  internal static void CreateExitListLock() {
     System.Threading.Interlocked.CompareExchange(ref exitListLock, new object(), null);
   }
 
   internal static unsafe void _atexit_m(delegate*<void> function) {
-    AppendExit(ref iy, ref ix, ref iw, function);
+    AppendExit(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size, function);
   }
 
   internal static unsafe void _atexit_m_appdomain(delegate*<void> function) {
@@ -154,7 +155,7 @@ internal partial class Module1 {
   }
 
   internal static unsafe void _exit_callback() {
-    RunExits(ref iy, ref ix, ref iw);
+    RunExits(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size);
   }
 
   internal static unsafe void _app_exit_callback() {
@@ -186,7 +187,7 @@ internal partial class Module1 {
   /// <summary>
   /// The process exit function: frees the loader and the dictionary.
   /// </summary>
-  internal static unsafe void lc() {
+  internal static unsafe void FreeInstances() {
     delete(loaderInstance);
     loaderInstance = null;
     delete(dictionaryInstance);
@@ -196,7 +197,7 @@ internal partial class Module1 {
   /// <summary>
   /// The domain exit function: frees the handle to this domain, so ToHandle on it gives null again.
   /// </summary>
-  internal static unsafe void mp() {
+  internal static unsafe void FreeDomainHandle() {
     fixed (c.bp *root = &currentDomainHandle) {
       FreeHandle((bl *)root);
     }

@@ -423,7 +423,7 @@ internal partial class Module1 {
   }
 
   internal static unsafe void RegisterModuleExit() {
-    _atexit_m(&lc);
+    _atexit_m(&FreeInstances);
   }
 
   internal static unsafe void _SetCandString(std.wstring *candidate) {
@@ -703,10 +703,11 @@ internal partial class Module1 {
 
   [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static bool NeedsInitialization() {
-    // True when either side still needs setting up: lh holds while ii is unset, or li holds while
-    // ik is unset and native startup has not begun. Any other startup state, including a start
-    // already in progress, makes the second condition false.
-    return (lh() && !ii) || (li() && !ik && __native_startup_state == __enative_startup_state.__uninitialized);
+    // True when either side still needs setting up: HasPerProcess holds while processInitialized is
+    // unset, or HasNative holds while nativeInitialized is unset and native startup has not begun.
+    // Any other startup state, including a start already in progress, makes the second condition
+    // false.
+    return (HasPerProcess() && !processInitialized) || (HasNative() && !nativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized);
   }
 
   /// <summary>
@@ -742,12 +743,12 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// The message is set before lk runs, so a failure inside lk is reported with the default-domain
-  /// text.
+  /// The message is set before InitializeInDefaultDomain runs, so a failure inside
+  /// InitializeInDefaultDomain is reported with the default-domain text.
   /// </summary>
   internal static unsafe void InitializeDefaultAppDomain(c.LanguageSupport *languageSupport) {
     SetHandleMessage((bl *)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-    lk();
+    InitializeInDefaultDomain();
   }
 
   [System.Diagnostics.DebuggerStepThrough()]
@@ -759,8 +760,8 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Runs only the per-domain exit callbacks. The last-domain step through mb is left to the
-  /// callers, which decide it from il.
+  /// Runs only the per-domain exit callbacks. The last-domain step through
+  /// UninitializeInDefaultDomain is left to the callers, which decide it from domainCount.
   /// </summary>
   internal static void Cleanup() {
     _app_exit_callback();
@@ -768,20 +769,20 @@ internal partial class Module1 {
 
   /// <summary>
   /// Order matters here. The exit callbacks run while the native state still reads as initialized.
-  /// Only after that are the flags cleared. _cexit runs only when ip was set, and ip is cleared so
-  /// it cannot run twice.
+  /// Only after that are the flags cleared. _cexit runs only when nativeInitializedFromConstructor
+  /// was set, and nativeInitializedFromConstructor is cleared so it cannot run twice.
   /// </summary>
   internal static unsafe int UninitializeDefaultDomain(void *cookie) {
     _exit_callback();
-    ii = false;
-    if (ip) {
+    processInitialized = false;
+    if (nativeInitializedFromConstructor) {
       _cexit();
-      // Resetting this state and clearing ik lets NeedsInitialization report true again through
-      // its second condition.
+      // Resetting this state and clearing nativeInitialized lets NeedsInitialization report true
+      // again through its second condition.
       __native_startup_state = __enative_startup_state.__uninitialized;
-      ip = false;
+      nativeInitializedFromConstructor = false;
     }
-    ik = false;
+    nativeInitialized = false;
     return 0;
   }
 
@@ -794,13 +795,13 @@ internal partial class Module1 {
   [System.Runtime.ConstrainedExecution.PrePrepareMethod()]
   internal static void DomainUnload(object source, System.EventArgs arguments) {
     if (domainInitialized != 0 && System.Threading.Interlocked.Exchange(ref domainUninitialized, 1) == 0) {
-      // The decrement and its test happen in one atomic call. Only the domain that brings il down
-      // to zero gets true here, so mb runs exactly once across all domains, and only after that
-      // domain's own exit callbacks have run.
-      bool lastDomain = System.Threading.Interlocked.Decrement(ref il) == 0;
+      // The decrement and its test happen in one atomic call. Only the domain that brings
+      // domainCount down to zero gets true here, so UninitializeInDefaultDomain runs exactly once
+      // across all domains, and only after that domain's own exit callbacks have run.
+      bool lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
       _app_exit_callback();
       if (lastDomain) {
-        mb();
+        UninitializeInDefaultDomain();
       }
     }
   }
@@ -814,10 +815,10 @@ internal partial class Module1 {
   [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
   internal static unsafe void CleanupOnFailure(c.LanguageSupport *languageSupport, System.Exception innerException) {
     try {
-      bool lastDomain = System.Threading.Interlocked.Decrement(ref il) == 0;
+      bool lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
       Cleanup();
       if (lastDomain) {
-        mb();
+        UninitializeInDefaultDomain();
       }
     } catch (System.Exception ex) {
       ThrowNestedModuleLoadException(innerException, ex);
@@ -827,10 +828,10 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Runs one step of module startup and keeps the count in il in step with it. If any step throws,
-  /// the count is undone, and the message and exception are handed on to ThrowModuleLoadException.
-  /// The message handed on is the last one set through SetHandleMessage, so each step sets its
-  /// message before it does any work.
+  /// Runs one step of module startup and keeps the count in domainCount in step with it. If any
+  /// step throws, the count is undone, and the message and exception are handed on to
+  /// ThrowModuleLoadException. The message handed on is the last one set through SetHandleMessage,
+  /// so each step sets its message before it does any work.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -845,13 +846,13 @@ internal partial class Module1 {
       System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
       try {
       } finally {
-        System.Threading.Interlocked.Increment(ref il);
+        System.Threading.Interlocked.Increment(ref domainCount);
         counted = true;
       }
-      ly(languageSupport);
+      RunStartupSteps(languageSupport);
     } catch (System.Exception ex) {
-      // Without this check, a failure before the increment would still decrement il and could
-      // drive the count below the true number of domains.
+      // Without this check, a failure before the increment would still decrement domainCount and
+      // could drive the count below the true number of domains.
       if (counted) {
         CleanupOnFailure(languageSupport, ex);
       }
@@ -924,20 +925,20 @@ internal partial class Module1 {
   }
 
   internal static unsafe void RegisterAppDomainExit() {
-    _atexit_m_appdomain(&mp);
+    _atexit_m_appdomain(&FreeDomainHandle);
   }
 
   /// <summary>
-  /// mn is checked again after mm, so the result says whether mm actually took effect, not just
-  /// that it was called.
+  /// ExitListLockExists is checked again after CreateExitListLock, so the result says whether
+  /// CreateExitListLock actually took effect, not just that it was called.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static bool EnsureInitialized() {
-    if (!mn()) {
-      mm();
+    if (!ExitListLockExists()) {
+      CreateExitListLock();
     }
-    return mn();
+    return ExitListLockExists();
   }
 
   /// <summary>
@@ -950,9 +951,9 @@ internal partial class Module1 {
     int result = 0;
     if (EnsureInitialized()) {
       System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-      iy = (System.IntPtr*)block.ToPointer();
-      ix = iy;
-      iw = 32u;
+      __onexitbegin_m = (System.IntPtr*)block.ToPointer();
+      __onexitend_m = __onexitbegin_m;
+      __exit_list_size = 32u;
       result = 1;
     }
     return result;

@@ -13,12 +13,12 @@ public unsafe class ModuleStartTests {
   [Xunit.Fact]
   public void StartsOnFirstUseAndUnloadsOnce() {
     Xunit.Assert.Equal(1, Module1.domainInitialized);
-    Xunit.Assert.Equal(1, Module1.il);
-    Xunit.Assert.True(Module1.ii);
+    Xunit.Assert.Equal(1, Module1.domainCount);
+    Xunit.Assert.True(Module1.processInitialized);
     Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedVtables);
     Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedPerProcess);
     Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedPerAppDomain);
-    Xunit.Assert.Equal(1L, Module1.ix - Module1.iy);
+    Xunit.Assert.Equal(1L, Module1.__onexitend_m - Module1.__onexitbegin_m);
     Xunit.Assert.Equal(1L, Module1.__onexitend_app_domain - Module1.__onexitbegin_app_domain);
     fixed (c.bp *root = &Module1.currentDomainHandle) {
       Xunit.Assert.Same(System.AppDomain.CurrentDomain, ((System.Runtime.InteropServices.GCHandle)Module1.ToHandle(root)).Target);
@@ -31,8 +31,8 @@ public unsafe class ModuleStartTests {
       Xunit.Assert.Null(Module1.ToHandle(root));
     }
     Xunit.Assert.True(Module1.loaderInstance == null && Module1.dictionaryInstance == null);
-    Xunit.Assert.Equal(0, Module1.il);
-    Xunit.Assert.False(Module1.ii);
+    Xunit.Assert.Equal(0, Module1.domainCount);
+    Xunit.Assert.False(Module1.processInitialized);
     Module1.DomainUnload(null, System.EventArgs.Empty);
     Xunit.Assert.Equal(2, exits);
   }
@@ -45,17 +45,17 @@ public unsafe class ModuleStartTests {
     c.LanguageSupport languageSupport;
     Module1.ConstructLanguageSupport(&languageSupport);
     try {
-      int domains = Module1.il;
+      int domains = Module1.domainCount;
       System.Exception original = new System.Exception("start");
       exits = 0;
-      System.Threading.Interlocked.Increment(ref Module1.il);
+      System.Threading.Interlocked.Increment(ref Module1.domainCount);
       Module1._initatexit_app_domain();
       Module1._atexit_m_appdomain(&CountExit);
       Module1.CleanupOnFailure(&languageSupport, original);
-      Xunit.Assert.Equal(domains, Module1.il);
+      Xunit.Assert.Equal(domains, Module1.domainCount);
       Xunit.Assert.Equal(1, exits);
 
-      System.Threading.Interlocked.Increment(ref Module1.il);
+      System.Threading.Interlocked.Increment(ref Module1.domainCount);
       Module1._initatexit_app_domain();
       Module1._atexit_m_appdomain(&ThrowingExit);
       ModuleLoadException thrown = null;
@@ -66,7 +66,7 @@ public unsafe class ModuleStartTests {
       }
       Xunit.Assert.Same(original, thrown.InnerException);
       Xunit.Assert.Equal("cleanup", thrown.NestedException.Message);
-      Xunit.Assert.Equal(domains, Module1.il);
+      Xunit.Assert.Equal(domains, Module1.domainCount);
 
       Module1.SetHandleMessage((bl *)&languageSupport, "first step");
       Module1.SetHandleMessage((bl *)&languageSupport, "last step");
@@ -87,7 +87,7 @@ public unsafe class ModuleStartTests {
 
   [Xunit.Fact]
   public void ResolvesThisModulesTokensAndIsSafeWithReasonsUnset() {
-    int token = typeof(Module1).GetMethod("lh", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).MetadataToken;
+    int token = typeof(Module1).GetMethod("HasPerProcess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).MetadataToken;
     delegate*<void*> entry = Module1.ResolveFunctionPointer((delegate*<void*>)(void *)token);
     Xunit.Assert.True(((delegate*<bool>)entry)());
     Xunit.Assert.True(Module1.IsSafeForManagedCode());
