@@ -34,7 +34,7 @@ internal partial class Module1 {
   /// The module starts on its first use, whoever the caller is.
   /// </summary>
   static unsafe Module1() {
-    c.LanguageSupport languageSupport;
+    CrtImplementationDetails.LanguageSupport languageSupport;
     ConstructLanguageSupport(&languageSupport);
     try {
       Initialize(&languageSupport);
@@ -63,7 +63,7 @@ internal partial class Module1 {
   /// The steps of Initialize. Each step sets the message that a failure in it reports before it does
   /// any work.
   /// </summary>
-  internal static unsafe void RunStartupSteps(c.LanguageSupport *languageSupport) {
+  internal static unsafe void RunStartupSteps(CrtImplementationDetails.LanguageSupport *languageSupport) {
     ResetDomainInitialized();
     ResetDomainUninitialized();
     ResetIsDefaultDomain();
@@ -72,39 +72,39 @@ internal partial class Module1 {
     ResetInitializedPerAppDomain();
     ResetInitializedVtables();
     isDefaultDomain = System.AppDomain.CurrentDomain.IsDefaultAppDomain();
-    SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during vtable initialization.\n");
-    initializedVtables = c.Progress.State.Started;
+    SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load during vtable initialization.\n");
+    initializedVtables = CrtImplementationDetails.Progress.State.Started;
     // This module has no vtables to fix up.
-    initializedVtables = c.Progress.State.Initialized;
+    initializedVtables = CrtImplementationDetails.Progress.State.Initialized;
     if (NeedsInitialization()) {
       InitializeDefaultAppDomain(languageSupport);
     }
     if (HasNative()) {
-      SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during native initialization.\n");
-      initializedNative = c.Progress.State.Started;
+      SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load during native initialization.\n");
+      initializedNative = CrtImplementationDetails.Progress.State.Started;
       __native_startup_state = __enative_startup_state.__initialized;
       nativeInitialized = true;
       nativeInitializedFromConstructor = true;
-      initializedNative = c.Progress.State.Initialized;
+      initializedNative = CrtImplementationDetails.Progress.State.Initialized;
     }
     if (HasPerProcess() && !processInitialized) {
-      SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during process initialization.\n");
-      initializedPerProcess = c.Progress.State.Started;
+      SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load during process initialization.\n");
+      initializedPerProcess = CrtImplementationDetails.Progress.State.Started;
       _initatexit_m();
       RegisterModuleExit();
       processInitialized = true;
-      initializedPerProcess = c.Progress.State.Initialized;
+      initializedPerProcess = CrtImplementationDetails.Progress.State.Initialized;
     }
-    SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during appdomain initialization.\n");
-    initializedPerAppDomain = c.Progress.State.Started;
+    SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load during appdomain initialization.\n");
+    initializedPerAppDomain = CrtImplementationDetails.Progress.State.Started;
     _initatexit_app_domain();
     RegisterAppDomainExit();
-    fixed (c.bp *root = &currentDomainHandle) {
-      CreateHandle((bl *)root);
+    fixed (CrtImplementationDetails.AppDomainRoot *root = &currentDomainHandle) {
+      CreateHandle((gcroot *)root);
       System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)ToHandle(root);
       handle.Target = System.AppDomain.CurrentDomain;
     }
-    initializedPerAppDomain = c.Progress.State.Initialized;
+    initializedPerAppDomain = CrtImplementationDetails.Progress.State.Initialized;
     domainInitialized = 1;
     InitializeUninitializer(languageSupport);
   }
@@ -198,8 +198,8 @@ internal partial class Module1 {
   /// The domain exit function: frees the handle to this domain, so ToHandle on it gives null again.
   /// </summary>
   internal static unsafe void FreeDomainHandle() {
-    fixed (c.bp *root = &currentDomainHandle) {
-      FreeHandle((bl *)root);
+    fixed (CrtImplementationDetails.AppDomainRoot *root = &currentDomainHandle) {
+      FreeHandle((gcroot *)root);
     }
   }
 }

@@ -7,21 +7,21 @@ internal partial class Module1 {
   [System.Runtime.CompilerServices.FixedAddressValueType()]
   internal static  System.Int32 domainUninitialized;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
-  internal static  c.Progress.State initializedVtables;
+  internal static  CrtImplementationDetails.Progress.State initializedVtables;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
   internal static  System.Boolean isDefaultDomain;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
-  internal static  c.Progress.State initializedNative;
+  internal static  CrtImplementationDetails.Progress.State initializedNative;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
   internal static  System.Int32 domainInitialized;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
-  internal static  c.Progress.State initializedPerProcess;
+  internal static  CrtImplementationDetails.Progress.State initializedPerProcess;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
-  internal static  c.Progress.State initializedPerAppDomain;
+  internal static  CrtImplementationDetails.Progress.State initializedPerAppDomain;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
   internal static  System.UInt32 __exit_list_size_app_domain;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
-  internal static  c.bp currentDomainHandle;
+  internal static  CrtImplementationDetails.AppDomainRoot currentDomainHandle;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
   internal static unsafe System.IntPtr* __onexitbegin_app_domain;
   [System.Runtime.CompilerServices.FixedAddressValueType()]
@@ -727,35 +727,35 @@ internal partial class Module1 {
   }
 
   internal static void ResetInitializedPerProcess() {
-    initializedPerProcess = c.Progress.State.Uninitialized;
+    initializedPerProcess = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   internal static void ResetInitializedNative() {
-    initializedNative = c.Progress.State.Uninitialized;
+    initializedNative = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   internal static void ResetInitializedPerAppDomain() {
-    initializedPerAppDomain = c.Progress.State.Uninitialized;
+    initializedPerAppDomain = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   internal static void ResetInitializedVtables() {
-    initializedVtables = c.Progress.State.Uninitialized;
+    initializedVtables = CrtImplementationDetails.Progress.State.Uninitialized;
   }
 
   /// <summary>
   /// The message is set before InitializeInDefaultDomain runs, so a failure inside
   /// InitializeInDefaultDomain is reported with the default-domain text.
   /// </summary>
-  internal static unsafe void InitializeDefaultAppDomain(c.LanguageSupport *languageSupport) {
-    SetHandleMessage((bl *)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+  internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport *languageSupport) {
+    SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
     InitializeInDefaultDomain();
   }
 
   [System.Diagnostics.DebuggerStepThrough()]
-  internal static unsafe void InitializeUninitializer(c.LanguageSupport *languageSupport) {
+  internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport *languageSupport) {
     // The message is set before the handler is registered. DomainUnload is the handler passed to
     // RegisterModuleUninitializer.
-    SetHandleMessage((bl *)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+    SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
     RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
   }
 
@@ -813,7 +813,7 @@ internal partial class Module1 {
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-  internal static unsafe void CleanupOnFailure(c.LanguageSupport *languageSupport, System.Exception innerException) {
+  internal static unsafe void CleanupOnFailure(CrtImplementationDetails.LanguageSupport *languageSupport, System.Exception innerException) {
     try {
       bool lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
       Cleanup();
@@ -835,11 +835,11 @@ internal partial class Module1 {
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-  internal static unsafe void Initialize(c.LanguageSupport *languageSupport) {
+  internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport *languageSupport) {
     bool counted = false;
     System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
     try {
-      SetHandleMessage((bl *)languageSupport, "The C++ module failed to load.\n");
+      SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load.\n");
       // The try block is empty on purpose. The increment and the counted flag sit in its finally
       // block, which a thread abort cannot interrupt partway through. If the flag is true, the
       // increment has surely happened, and the failure path decrements only then.
@@ -858,12 +858,12 @@ internal partial class Module1 {
       }
       // The message is read after CleanupOnFailure has run, so it is whatever text the holder held
       // when the step failed. Cleanup does not set a message of its own.
-      ThrowModuleLoadException(GetHandleMessage((bl *)languageSupport), ex);
+      ThrowModuleLoadException(GetHandleMessage((gcroot *)languageSupport), ex);
     } catch {
       if (counted) {
         CleanupOnFailure(languageSupport, null);
       }
-      ThrowModuleLoadException(GetHandleMessage((bl *)languageSupport), null);
+      ThrowModuleLoadException(GetHandleMessage((gcroot *)languageSupport), null);
     }
   }
 
@@ -871,13 +871,13 @@ internal partial class Module1 {
   /// The handle must be created here, before Initialize or any other step calls SetHandleMessage on
   /// the same memory. DestroyLanguageSupport must be the last user of that memory.
   /// </summary>
-  internal static unsafe c.LanguageSupport *ConstructLanguageSupport(c.LanguageSupport *languageSupport) {
-    CreateHandle((bl *)languageSupport);
+  internal static unsafe CrtImplementationDetails.LanguageSupport *ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport *languageSupport) {
+    CreateHandle((gcroot *)languageSupport);
     return languageSupport;
   }
 
-  internal static unsafe void DestroyLanguageSupport(c.LanguageSupport *languageSupport) {
-    FreeHandle((bl *)languageSupport);
+  internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport *languageSupport) {
+    FreeHandle((gcroot *)languageSupport);
   }
 
   /// <summary>
@@ -885,7 +885,7 @@ internal partial class Module1 {
   /// holder. SetHandleMessage and GetHandleMessage read those same four bytes later.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
-  internal static unsafe bl *CreateHandle(bl *holder) {
+  internal static unsafe gcroot *CreateHandle(gcroot *holder) {
     // The handle value must fit in 32 bits, because IntPtr.ToInt32 throws OverflowException when
     // it does not.
     System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
@@ -898,7 +898,7 @@ internal partial class Module1 {
   /// then passes zero to GCHandle.FromIntPtr, which throws InvalidOperationException.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
-  internal static unsafe void FreeHandle(bl *holder) {
+  internal static unsafe void FreeHandle(gcroot *holder) {
     System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int *)holder));
     handle.Free();
     *(int *)holder = 0;
@@ -909,7 +909,7 @@ internal partial class Module1 {
   /// must have gone through CreateHandle first, or FromIntPtr receives zero and throws.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
-  internal static unsafe bl *SetHandleMessage(bl *holder, string message) {
+  internal static unsafe gcroot *SetHandleMessage(gcroot *holder, string message) {
     System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int *)holder));
     handle.Target = message;
     return holder;
@@ -919,7 +919,7 @@ internal partial class Module1 {
   /// The cast assumes the only target ever stored is a string or null. A null target gives a null
   /// message.
   /// </summary>
-  internal static unsafe string GetHandleMessage(bl *holder) {
+  internal static unsafe string GetHandleMessage(gcroot *holder) {
     System.Runtime.InteropServices.GCHandle handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*(int *)holder));
     return (string)handle.Target;
   }
@@ -980,7 +980,7 @@ internal partial class Module1 {
   /// freed" apart from a live handle. The returned GCHandle is boxed.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
-  internal static unsafe System.ValueType ToHandle(c.bp *root) {
+  internal static unsafe System.ValueType ToHandle(CrtImplementationDetails.AppDomainRoot *root) {
     uint value = (uint)*(int *)root;
     if (value != 0u) {
       return System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(value));
@@ -989,12 +989,12 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// The module that defines c.ThisModule. Tokens given to ResolveFunctionPointer are resolved
-  /// against this module.
+  /// The module that defines CrtImplementationDetails.ThisModule. Tokens given to
+  /// ResolveFunctionPointer are resolved against this module.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   internal static System.ModuleHandle GetThisModuleHandle() {
-    return typeof(c.ThisModule).Module.ModuleHandle;
+    return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
   }
 
   /// <summary>

@@ -1,4 +1,4 @@
-namespace c {
+namespace CrtImplementationDetails {
   [System.Runtime.CompilerServices.NativeCppClass]
   [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
   internal struct Progress {
@@ -10,11 +10,12 @@ namespace c {
   }
 
   /// <summary>
-  /// Holds a GC handle's value in its four bytes; ToHandle reads it back.
+  /// A gcroot of the current AppDomain: holds the GC handle's value in its four bytes; ToHandle
+  /// reads it back.
   /// </summary>
   [System.Runtime.CompilerServices.NativeCppClass]
   [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
-  internal struct bp {
+  internal struct AppDomainRoot {
   }
 
   /// <summary>
@@ -29,9 +30,12 @@ namespace c {
   }
 }
 
+/// <summary>
+/// C++/CLI's gcroot: a GC handle's value in four bytes (see CreateHandle).
+/// </summary>
 [System.Runtime.CompilerServices.NativeCppClass]
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 4)]
-internal struct bl {
+internal struct gcroot {
 }
 
 internal enum __enative_startup_state {

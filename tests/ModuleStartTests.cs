@@ -15,12 +15,12 @@ public unsafe class ModuleStartTests {
     Xunit.Assert.Equal(1, Module1.domainInitialized);
     Xunit.Assert.Equal(1, Module1.domainCount);
     Xunit.Assert.True(Module1.processInitialized);
-    Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedVtables);
-    Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedPerProcess);
-    Xunit.Assert.Equal(c.Progress.State.Initialized, Module1.initializedPerAppDomain);
+    Xunit.Assert.Equal(CrtImplementationDetails.Progress.State.Initialized, Module1.initializedVtables);
+    Xunit.Assert.Equal(CrtImplementationDetails.Progress.State.Initialized, Module1.initializedPerProcess);
+    Xunit.Assert.Equal(CrtImplementationDetails.Progress.State.Initialized, Module1.initializedPerAppDomain);
     Xunit.Assert.Equal(1L, Module1.__onexitend_m - Module1.__onexitbegin_m);
     Xunit.Assert.Equal(1L, Module1.__onexitend_app_domain - Module1.__onexitbegin_app_domain);
-    fixed (c.bp *root = &Module1.currentDomainHandle) {
+    fixed (CrtImplementationDetails.AppDomainRoot *root = &Module1.currentDomainHandle) {
       Xunit.Assert.Same(System.AppDomain.CurrentDomain, ((System.Runtime.InteropServices.GCHandle)Module1.ToHandle(root)).Target);
       Module1.GetLoaderInstance();
       exits = 0;
@@ -42,7 +42,7 @@ public unsafe class ModuleStartTests {
     System.IntPtr *begin = Module1.__onexitbegin_app_domain;
     System.IntPtr *end = Module1.__onexitend_app_domain;
     uint size = Module1.__exit_list_size_app_domain;
-    c.LanguageSupport languageSupport;
+    CrtImplementationDetails.LanguageSupport languageSupport;
     Module1.ConstructLanguageSupport(&languageSupport);
     try {
       int domains = Module1.domainCount;
@@ -68,10 +68,10 @@ public unsafe class ModuleStartTests {
       Xunit.Assert.Equal("cleanup", thrown.NestedException.Message);
       Xunit.Assert.Equal(domains, Module1.domainCount);
 
-      Module1.SetHandleMessage((bl *)&languageSupport, "first step");
-      Module1.SetHandleMessage((bl *)&languageSupport, "last step");
+      Module1.SetHandleMessage((gcroot *)&languageSupport, "first step");
+      Module1.SetHandleMessage((gcroot *)&languageSupport, "last step");
       try {
-        Module1.ThrowModuleLoadException(Module1.GetHandleMessage((bl *)&languageSupport), original);
+        Module1.ThrowModuleLoadException(Module1.GetHandleMessage((gcroot *)&languageSupport), original);
       } catch (ModuleLoadException ex) {
         thrown = ex;
       }
