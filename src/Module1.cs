@@ -389,8 +389,8 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Creates the instance once and caches it in dictionaryInstance. The path is used only on the
-  /// first successful creation and is ignored on later calls.
+  /// Creates the instance once and caches it in dictionaryInstance. The path is used only on the first successful
+  /// creation and is ignored on later calls.
   /// </summary>
   internal static unsafe AVDictionary *GetDictionaryInstance(System.SByte *path) {
     if (dictionaryInstance == null) {
@@ -398,13 +398,13 @@ internal partial class Module1 {
       bool constructed = false;
       AVDictionary *dictionary;
       try {
-        // If @new returns null, the instance stays null. dictionaryInstance stays null too, so the
-        // next call tries again.
+        // If @new returns null, the instance stays null. dictionaryInstance stays null too, so the next call tries
+        // again.
         dictionary = memory != null ? ConstructDictionary(memory, path) : null;
         constructed = true;
       } finally {
-        // The memory is freed only when construction throws. The exception still propagates and
-        // dictionaryInstance is left unset.
+        // The memory is freed only when construction throws. The exception still propagates and dictionaryInstance
+        // is left unset.
         if (!constructed) {
           delete(memory);
         }
@@ -703,10 +703,9 @@ internal partial class Module1 {
 
   [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
   internal static bool NeedsInitialization() {
-    // True when either side still needs setting up: HasPerProcess holds while processInitialized is
-    // unset, or HasNative holds while nativeInitialized is unset and native startup has not begun.
-    // Any other startup state, including a start already in progress, makes the second condition
-    // false.
+    // True when either side still needs setting up: HasPerProcess holds while processInitialized is unset, or HasNative holds while
+    // nativeInitialized is unset and native startup has not begun. Any other startup state, including a start
+    // already in progress, makes the second condition false.
     return (HasPerProcess() && !processInitialized) || (HasNative() && !nativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized);
   }
 
@@ -743,8 +742,8 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// The message is set before InitializeInDefaultDomain runs, so a failure inside
-  /// InitializeInDefaultDomain is reported with the default-domain text.
+  /// The message is set before InitializeInDefaultDomain runs, so a failure inside InitializeInDefaultDomain is reported with the default-domain
+  /// text.
   /// </summary>
   internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport *languageSupport) {
     SetHandleMessage((gcroot *)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
@@ -760,8 +759,8 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Runs only the per-domain exit callbacks. The last-domain step through
-  /// UninitializeInDefaultDomain is left to the callers, which decide it from domainCount.
+  /// Runs only the per-domain exit callbacks. The last-domain step through UninitializeInDefaultDomain is left to the
+  /// callers, which decide it from domainCount.
   /// </summary>
   internal static void Cleanup() {
     _app_exit_callback();
@@ -769,16 +768,16 @@ internal partial class Module1 {
 
   /// <summary>
   /// Order matters here. The exit callbacks run while the native state still reads as initialized.
-  /// Only after that are the flags cleared. _cexit runs only when nativeInitializedFromConstructor
-  /// was set, and nativeInitializedFromConstructor is cleared so it cannot run twice.
+  /// Only after that are the flags cleared. _cexit runs only when nativeInitializedFromConstructor was set, and nativeInitializedFromConstructor is cleared so
+  /// it cannot run twice.
   /// </summary>
   internal static unsafe int UninitializeDefaultDomain(void *cookie) {
     _exit_callback();
     processInitialized = false;
     if (nativeInitializedFromConstructor) {
       _cexit();
-      // Resetting this state and clearing nativeInitialized lets NeedsInitialization report true
-      // again through its second condition.
+      // Resetting this state and clearing nativeInitialized lets NeedsInitialization report true again through
+      // its second condition.
       __native_startup_state = __enative_startup_state.__uninitialized;
       nativeInitializedFromConstructor = false;
     }
@@ -795,9 +794,9 @@ internal partial class Module1 {
   [System.Runtime.ConstrainedExecution.PrePrepareMethod()]
   internal static void DomainUnload(object source, System.EventArgs arguments) {
     if (domainInitialized != 0 && System.Threading.Interlocked.Exchange(ref domainUninitialized, 1) == 0) {
-      // The decrement and its test happen in one atomic call. Only the domain that brings
-      // domainCount down to zero gets true here, so UninitializeInDefaultDomain runs exactly once
-      // across all domains, and only after that domain's own exit callbacks have run.
+      // The decrement and its test happen in one atomic call. Only the domain that brings domainCount down
+      // to zero gets true here, so UninitializeInDefaultDomain runs exactly once across all domains, and only after that
+      // domain's own exit callbacks have run.
       bool lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
       _app_exit_callback();
       if (lastDomain) {
@@ -828,10 +827,10 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// Runs one step of module startup and keeps the count in domainCount in step with it. If any
-  /// step throws, the count is undone, and the message and exception are handed on to
-  /// ThrowModuleLoadException. The message handed on is the last one set through SetHandleMessage,
-  /// so each step sets its message before it does any work.
+  /// Runs one step of module startup and keeps the count in domainCount in step with it. If any step throws,
+  /// the count is undone, and the message and exception are handed on to ThrowModuleLoadException. The message handed on
+  /// is the last one set through SetHandleMessage, so each step sets its message before it does any
+  /// work.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -851,8 +850,8 @@ internal partial class Module1 {
       }
       RunStartupSteps(languageSupport);
     } catch (System.Exception ex) {
-      // Without this check, a failure before the increment would still decrement domainCount and
-      // could drive the count below the true number of domains.
+      // Without this check, a failure before the increment would still decrement domainCount and could
+      // drive the count below the true number of domains.
       if (counted) {
         CleanupOnFailure(languageSupport, ex);
       }
@@ -929,8 +928,8 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// ExitListLockExists is checked again after CreateExitListLock, so the result says whether
-  /// CreateExitListLock actually took effect, not just that it was called.
+  /// ExitListLockExists is checked again after CreateExitListLock, so the result says whether CreateExitListLock actually took effect, not just
+  /// that it was called.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -989,8 +988,8 @@ internal partial class Module1 {
   }
 
   /// <summary>
-  /// The module that defines CrtImplementationDetails.ThisModule. Tokens given to
-  /// ResolveFunctionPointer are resolved against this module.
+  /// The module that defines CrtImplementationDetails.ThisModule. Tokens given to ResolveFunctionPointer are resolved
+  /// against this module.
   /// </summary>
   [System.Diagnostics.DebuggerStepThrough()]
   internal static System.ModuleHandle GetThisModuleHandle() {
